@@ -58,6 +58,7 @@ namespace Support_pedagogique_numerique
             {
                 System.Windows.Forms.MessageBox.Show("Exception lors de la génération des fichiers DocBook : " + err.ToString());
                 System.Windows.Forms.Application.Exit();
+                Environment.Exit(1);
             }
         }
 
