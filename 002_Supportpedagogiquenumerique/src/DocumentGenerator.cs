@@ -202,7 +202,7 @@ namespace Support_pedagogique_numerique
                 nav = doc.CreateNavigator();
                 xsl = new XslTransform();
                 xsl.Load("htmlindex.xsl");
-                StreamWriter sw3 = new StreamWriter("..\\index.htm");
+                StreamWriter sw3 = new StreamWriter(Config.index_htm);
                 xsl.Transform(nav, null, sw3, new XmlUrlResolver());
                 sw3.Flush();
                 sw3.Close();
